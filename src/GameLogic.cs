@@ -108,11 +108,14 @@ public class GameLogic : MonoBehaviour
     }
 
     /// <summary>
-    /// Refresh sees GameOver state and switches panels; the timer is not stopped here.
+    /// Refresh sees GameOver state and switches panels; the timer is stopped and the input cleared
+    /// so that the final score stays.
     /// </summary>
     private void gameOver()
     {
         gameState = GameState.GameOver;
+        The.timer.StopTimer();
+        The.gameUI.ResetInput();
         The.gameUI.Refresh();
     }
 }
