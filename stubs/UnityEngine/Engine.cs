@@ -94,23 +94,24 @@ namespace UnityEngine
             public float until;
         }
 
+        private const BindingFlags AnyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal bool started, destroyed;
 
         internal void Call(string method)
         {
-            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, null);
+            GetType().GetMethod(method, AnyMethod, Type.EmptyTypes)?.Invoke(this, null);
         }
 
         public void StartCoroutine(string methodName)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Run(new Coroutine { name = methodName, routine = (IEnumerator)method.Invoke(this, null) });
+            MethodInfo method = GetType().GetMethod(methodName, AnyMethod);
+            Begin(new Coroutine { name = methodName, routine = (IEnumerator)method.Invoke(this, null) });
         }
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Run(new Coroutine { routine = routine });
+            Begin(new Coroutine { routine = routine });
         }
 
         /// <summary>
@@ -130,7 +131,6 @@ namespace UnityEngine
         /// </summary>
         private void Run(Coroutine coroutine)
         {
-            coroutines.Add(coroutine);
             if (!coroutine.stopped && coroutine.routine.MoveNext() && !coroutine.stopped)
             {
                 coroutine.frame = Time.frameCount;
@@ -142,13 +142,18 @@ namespace UnityEngine
             }
         }
 
+        private void Begin(Coroutine coroutine)
+        {
+            coroutines.Add(coroutine);
+            Run(coroutine);
+        }
+
         internal void ResumeCoroutines()
         {
             foreach (Coroutine coroutine in coroutines.ToArray())
             {
                 if (coroutine.stopped || (coroutine.frame < Time.frameCount && Time.time >= coroutine.until))
                 {
-                    coroutines.Remove(coroutine);
                     Run(coroutine);
                 }
             }
