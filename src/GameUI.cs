@@ -50,12 +50,13 @@ public class GameUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call starts its own coroutine; an earlier one can hide a newer phrase before its 1.5
-    /// seconds are up.
+    /// Stops the earlier phrase's coroutine first, so that it cannot hide a newer phrase before its
+    /// 1.5 seconds are up.
     /// </summary>
     public void ShowEncouragement(string text)
     {
         Debug.Log(text);
+        StopAllCoroutines();
         StartCoroutine(ShowEncouragementCoroutine(text));
     }
 
@@ -91,14 +92,14 @@ public class GameUI : MonoBehaviour
     }
 
     /// <summary>
-    /// InitGame runs before the panels are swapped, so the input field is selected while the game
-    /// panel may still be inactive.
+    /// The panels are swapped before InitGame, so the input field is selected while the game panel
+    /// is active.
     /// </summary>
     public void StartGame()
     {
-        The.gameLogic.InitGame();
         gameOverUI.SetActive(false);
         gameUI.SetActive(true);
+        The.gameLogic.InitGame();
     }
 
     /// <summary>

@@ -111,9 +111,11 @@ public class GameTests
         {
             Enter(Answer());
         }
+        float timeLeft = The.timer.CurrentTime;
         Player.Frame(0.1f, KeyCode.Return);
         Frames(110);
         Assert.Equal("Score: 10", ui.gameOverScore.text);
+        Assert.Equal(timeLeft, The.timer.CurrentTime);
     }
 
     [Fact]

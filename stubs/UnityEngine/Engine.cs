@@ -125,6 +125,14 @@ namespace UnityEngine
             }
         }
 
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine coroutine in coroutines)
+            {
+                coroutine.stopped = true;
+            }
+        }
+
         /// <summary>
         /// Runs the routine up to its next yield; null waits for the next frame, WaitForSeconds
         /// for that much frame time.
