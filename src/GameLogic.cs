@@ -72,7 +72,7 @@ public class GameLogic : MonoBehaviour
             // advance and only clears the field.
             if (The.math.ValidateResult(int.Parse(The.gameUI.result.text)))
             {
-                Var.score += 1;
+                Var.score += Var.scorePerWin;
                 The.gameUI.UpdateScore();
 
                 // Отображение случайной подбадривающей фразы из массива
@@ -82,7 +82,7 @@ public class GameLogic : MonoBehaviour
 
             Debug.Log("Current lvl: " + Var.currentLevel.ToString());
             // Level runs 1 to 10, so the tenth graded answer ends the game.
-            if (Var.currentLevel < 10)
+            if (Var.currentLevel < Var.levels)
             {
                 nextLevel();
             }
