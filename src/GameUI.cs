@@ -78,12 +78,12 @@ public class GameUI : MonoBehaviour
     {
         switch(GameLogic.gameState)
         {
-            case (GameState.GamePlay):
+            case GameState.GamePlay:
                 {
                     StartGame();
                     break;
                 }
-            case (GameState.GameOver):
+            case GameState.GameOver:
                 {
                     GameOver();
                     break;
